@@ -48,9 +48,8 @@ namespace Manager.VewModel
             Doc = trailer.Document;
             DbDocNum = trailer.DocNumber;
             DocNum = trailer.DocNumber;
-            // The trailer's Id is passed to GetUsersForDrivers, the same lookup that CheckDriver
-            // uses for a driver Id.
-            var list = _dataSource.GetUsersForDrivers(new List<int>{trailer.Id});
+            // Looks up the users linked to this trailer's Id, using the trailers lookup.
+            var list = _dataSource.GetUsersForTrailers(new List<int>{trailer.Id});
             UserList = new List<string>();
             foreach (var user in list)
             {
