@@ -1,0 +1,9 @@
+namespace Manager
+{
+    /// <summary>
+    /// Логика взаимодействия для App.xaml
+    /// </summary>
+    public partial class App
+    {
+    }
+}
