@@ -16,4 +16,5 @@ mariadb -e "DROP DATABASE IF EXISTS manager_test; CREATE DATABASE manager_test C
 mariadb manager_test < src/Model/schema.sql
 
 export MANAGER_DB="Server=localhost;Database=manager_test;User ID=manager;Password=manager"
-dotnet test Manager.sln
+dotnet build Manager.sln
+dotnet test Manager.sln --no-build
