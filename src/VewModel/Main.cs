@@ -211,13 +211,13 @@ namespace Manager.VewModel
 
         public void ShowRequest(TableModel requestShow)
         {
-            var view = new RequestViewer();
+            var view = new RequestViewer { DataContext = requestShow };
             view.ShowDialog();
         }
 
         public void ShowAtp(TableModel atpShow)
         {
-            var view = new AtpViewer();
+            var view = new AtpViewer { DataContext = atpShow };
             view.ShowDialog();
         }
 
