@@ -11,7 +11,7 @@ namespace Manager.Model
         public int Tab { get; set; }
         public string Text { get; set; }
         public int State { get; set; }
-        public DateTime Date { get; set; }
+        public DateTime? Date { get; set; }
         public int Executor { get; set; }
         public int Prioritet { get; set; }
     }

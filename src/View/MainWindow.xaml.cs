@@ -92,9 +92,8 @@ namespace Manager.View
             {
                 case Key.Return:
                     // This must build the same conditions as SearchButtonClick, so Enter and the
-                    // button give the same result. It uses DatePicker.DisplayDate, the month shown
-                    // in the calendar, not SelectedDate.
-                    var c = new SearchConditions { Tab = MainTab.SelectedIndex, Text = SearchBox2.Text, State = StateBox.SelectedIndex, Date = DatePicker.DisplayDate, Executor = ExecutorBox.SelectedIndex, Prioritet=PrioritetBox.SelectedIndex };
+                    // button give the same result. Date is the picked date, or null when none is.
+                    var c = new SearchConditions { Tab = MainTab.SelectedIndex, Text = SearchBox2.Text, State = StateBox.SelectedIndex, Date = DatePicker.SelectedDate, Executor = ExecutorBox.SelectedIndex, Prioritet=PrioritetBox.SelectedIndex };
                     _main.Search(c);
                     break;
             }
@@ -116,7 +115,7 @@ namespace Manager.View
 
         private void SearchButtonClick(object sender, RoutedEventArgs e)
         {
-            var c = new SearchConditions { Tab = MainTab.SelectedIndex, Text = SearchBox2.Text, State = StateBox.SelectedIndex, Date = DatePicker.DisplayDate, Executor = ExecutorBox.SelectedIndex, Prioritet = PrioritetBox.SelectedIndex };
+            var c = new SearchConditions { Tab = MainTab.SelectedIndex, Text = SearchBox2.Text, State = StateBox.SelectedIndex, Date = DatePicker.SelectedDate, Executor = ExecutorBox.SelectedIndex, Prioritet = PrioritetBox.SelectedIndex };
             _main.Search(c);
         }
 
