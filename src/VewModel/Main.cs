@@ -21,7 +21,7 @@ namespace Manager.VewModel
     {
         private readonly IDataSource _dataSource;
         private bool _runUpdate;
-        private bool _flag;
+        private bool _fromMenu;
         private bool _restart;
         /// <summary>
         /// Maps a tab index to its search handler. Only tab 6 has a handler, so Search rejects
@@ -48,7 +48,7 @@ namespace Manager.VewModel
             _runUpdate = false;
             if (menu)
             {
-                _flag = true;
+                _fromMenu = true;
             }
             ShowInfoPanel("Загрузка обновлений");
             var updater = new Updater();
@@ -65,17 +65,17 @@ namespace Manager.VewModel
         /// asks the owner to close the app. 2 runs it without that argument. Any other value clears
         /// both flags, so TryStartUpdate does nothing.
         /// </summary>
-        private void UpdOnEndLoad(object sender, int i)
+        private void UpdOnEndLoad(object sender, int code)
         {
             ShowInfoPanel();
-            switch (i)
+            switch (code)
             {
                 case 0:
-                    if (_flag)
+                    if (_fromMenu)
                     {
                         MessageBox.Show("Обновлений программы пока нет. У вас установлена самая последняя версия", "Обновление", MessageBoxButton.OK, MessageBoxImage.Information);
                         // The flag is cleared so that a later automatic check stays silent.
-                        _flag = false;
+                        _fromMenu = false;
                     }
 
                     break;

@@ -191,8 +191,8 @@ namespace Manager.View
             if (item == null) return;
             // The button's Tag must hold a boxed int, the row's Index. First throws if no row in
             // EventsTableData has that Index.
-            var index1 = (int)item.Tag;
-            _main.ShowEvent(_main.EventsTableData.First(x=>x.Index==index1));
+            var index = (int)item.Tag;
+            _main.ShowEvent(_main.EventsTableData.First(x=>x.Index==index));
         }
 
         private void TrucksShowClick(object sender, MouseButtonEventArgs e)
